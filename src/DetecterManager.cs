@@ -1,0 +1,38 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class DetecterManager : MonoBehaviour
+{
+    //카메라, ray, hit 생성
+    public Card card;
+    Camera mainCamera;
+    Ray ray;
+    RaycastHit hit;
+
+    /// <summary>
+    /// This survives scene loads, but mainCamera is cached only once here.
+    /// </summary>
+    void Awake()
+    {
+        DontDestroyOnLoad(gameObject);
+        mainCamera = Camera.main;
+    }
+
+    void Start()
+    {
+        
+    }
+
+    void Update()
+    {
+        if(Input.GetMouseButtonDown(0))
+        {
+            ray = mainCamera.ScreenPointToRay(Input.mousePosition);
+            if(Physics.Raycast(ray, out hit, Mathf.Infinity))
+            {
+                // The CompareTag result is discarded, so this click check has no effect.
+                hit.transform.CompareTag("Card");
+            }
+        }
+    }
+}
