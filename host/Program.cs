@@ -29,6 +29,8 @@ public static class Program
         PlayerPrefs.FilePath = prefsPath;
         Scenes.Register();
         SceneManager.LoadScene("MainMenu");
+        // The load, then the scene's first frame, before any input.
+        Engine.Frame();
         Engine.Frame();
     }
 
@@ -59,18 +61,19 @@ public static class Program
         return "commands: click <object> <method> [argument] | mouse <x> <y> | drag <object> <x> <y> | wait <seconds> | show | quit\n";
     }
 
-    // What a button's onClick does: a public method of a script on the named active object.
+    // What a button's onClick does: a public method of a component on the named active object
+    // (a slider's or toggle's value too: set_value, set_isOn).
     static string Click(string name, string method, string argument)
     {
         GameObject go = GameObject.Find(name);
         if (go == null) return $"no active object {name}\n";
         int count = argument == null ? 0 : 1;
-        foreach (MonoBehaviour m in go.GetComponents<MonoBehaviour>())
+        foreach (Component m in go.GetComponents<Component>())
         {
             MethodInfo info = m.GetType().GetMethods().FirstOrDefault(i => i.Name == method && i.GetParameters().Length == count);
             if (info == null) continue;
-            object[] args = count == 0 ? new object[0] : new object[] {
-                info.GetParameters()[0].ParameterType == typeof(int) ? int.Parse(argument) : (object)argument };
+            object[] args = count == 0 ? new object[0] : new[] {
+                Convert.ChangeType(argument, info.GetParameters()[0].ParameterType, CultureInfo.InvariantCulture) };
             try { info.Invoke(m, args); }
             catch (TargetInvocationException e) { Console.Error.WriteLine(e.InnerException); }
             Engine.Frame();

@@ -46,9 +46,8 @@ public class Enemy : MonoBehaviour
     }
     void ChoiceDropJewelry()
     {
-        // Random.Range(0, 101) gives 0 to 100. A setting of 30 passes on 31 of the 101 values, so
-        // the real chance is a little above 30%.
-        if (Random.Range(0, 101) <= dropJewelryPercentage) //30%
+        // Random.Range(0, 100) gives 0 to 99, so a setting of 30 passes on 30 of the 100 values.
+        if (Random.Range(0, 100) < dropJewelryPercentage) //30%
         {
             realDropJewelry = dropJewelry;
         }

@@ -32,7 +32,7 @@ public class Inventory : MonoBehaviour
 
     int maxLevelUp = 10;
 
-	int[] levelStairs = new int[10];
+	int[] levelStairs = new int[11];
 	int[] comeToMile = new int[10];
     float[] maxStack = new float[10];
 
@@ -58,7 +58,7 @@ public class Inventory : MonoBehaviour
     /// </summary>
     public void UpgradeLevel(int towerType)
     {
-        if (gameManager.towerLevel[towerType] < (maxLevelUp + 1))
+        if (gameManager.towerLevel[towerType] < maxLevelUp)
         {
             if (gameManager.stack[towerType] >= maxStack[towerType])
             {
@@ -71,8 +71,7 @@ public class Inventory : MonoBehaviour
 
                 gameManager.stack[towerType] -= maxStack[towerType];
 
-                // The index is the new level, so it must stay below the length of levelStairs,
-                // which is 10.
+                // The index is the new level, at most maxLevelUp, the last entry of levelStairs.
                 maxStack[towerType] = levelStairs[gameManager.towerLevel[towerType]];
             }
         }
@@ -80,8 +79,8 @@ public class Inventory : MonoBehaviour
 
     void Start()
     {
-        // Builds thresholds 0, 10, 20 ... 90, so level L needs 10 * L pieces; level 0 needs none.
-        for (int i = 0; i < maxLevelUp; i++)
+        // Builds thresholds 0, 10, 20 ... 100, so level L needs 10 * L pieces; level 0 needs none.
+        for (int i = 0; i <= maxLevelUp; i++)
         {
             levelStairs[i] = 10 * i;
         }

@@ -67,8 +67,6 @@ public class TowerWeapon : MonoBehaviour
     {
         while (true)
         {
-            yield return new WaitForSeconds(Weapon.rate);
-
             if (IsPossibleToAttackTarget() == false)
             {
                 ChangeState(WeaponState.SearchTarget);
@@ -78,6 +76,8 @@ public class TowerWeapon : MonoBehaviour
             TowerTemplate.Weapon weapon = Weapon;
             GameObject clone = Instantiate(projectilePrefab, transform.position, Quaternion.identity);
             clone.GetComponent<Projectlie2>().Setup(attackTarget, weapon.damage, weapon.fireElemental, weapon.iceElemental, weapon.lightElemental, weapon.darkElemental);
+
+            yield return new WaitForSeconds(weapon.rate);
         }
     }
 

@@ -1,12 +1,14 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Plays the game through its own start, as a player types commands.</summary>
+/// <summary>Plays the game through its own start, typing commands as a player does.</summary>
 public abstract class Play : IDisposable
 {
     protected readonly string prefs = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".txt");
@@ -34,7 +36,39 @@ public abstract class Play : IDisposable
         Program.Start(prefs);
     }
 
+    // Writes save keys between two runs of the game, as an earlier session would have left them.
+    protected void Save(string key, object value)
+    {
+        Run("quit");
+        if (value is int i) PlayerPrefs.SetInt(key, i);
+        else PlayerPrefs.SetString(key, (string)value);
+        Program.Start(prefs);
+    }
+
+    protected static string Scene => SceneManager.GetActiveScene().name;
+    protected static GameManager Manager => Get<GameManager>("GameManager");
     protected static T Get<T>(string name) => GameObject.Find(name).GetComponent<T>();
     protected static T[] All<T>() => Engine.Objects.SelectMany(o => o.GetComponents<T>()).ToArray();
-    protected static string Show() => Program.Command("show");
+
+    protected static T Field<T>(object target, string name) =>
+        (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
+
+    protected static void SetField(object target, string name, object value) =>
+        target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(target, value);
+
+    protected static void KillAll()
+    {
+        foreach (EnemyHP enemy in All<EnemyHP>()) enemy.TakeDamage(100000, 0, 0, 0, 0);
+        Run("wait 0.1");
+    }
+
+    // Rolls a tower on the belt, makes it the given type and places it on the tile.
+    protected static void Place(int towerType, string tile)
+    {
+        Run("click RandomButtonSpawner TowerGat");
+        ButtonRandom button = All<ButtonRandom>().Last();
+        button.towerType = towerType;
+        Vector3 p = Camera.main.WorldToScreenPoint(GameObject.Find(tile).transform.position);
+        Run($"click {button.name} ReadyToTower", $"mouse {p.x} {p.y}");
+    }
 }
