@@ -32,6 +32,7 @@ public abstract class Play : IDisposable
 
     protected void Restart()
     {
+        Assert.Empty(Engine.errors);
         Run("quit");
         Program.Start(prefs);
     }
@@ -39,6 +40,7 @@ public abstract class Play : IDisposable
     // Writes save keys between two runs of the game, as an earlier session would have left them.
     protected void Save(string key, object value)
     {
+        Assert.Empty(Engine.errors);
         Run("quit");
         if (value is int i) PlayerPrefs.SetInt(key, i);
         else PlayerPrefs.SetString(key, (string)value);
@@ -56,9 +58,11 @@ public abstract class Play : IDisposable
     protected static void SetField(object target, string name, object value) =>
         target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(target, value);
 
+    protected static void StartStage() => Run("click GameManager LoadGameScene", "wait 1");
+
     protected static void KillAll()
     {
-        foreach (EnemyHP enemy in All<EnemyHP>()) enemy.TakeDamage(100000, 0, 0, 0, 0);
+        foreach (EnemyHP enemy in All<EnemyHP>().Where(e => e.GetComponent<Boss>() == null)) enemy.TakeDamage(100000, 0, 0, 0, 0);
         Run("wait 0.1");
     }
 
