@@ -152,7 +152,7 @@ namespace UnityEngine
         {
             for (Type t = src.GetType(); t != typeof(Component) && t != typeof(Behaviour) && t != typeof(MonoBehaviour) && t != typeof(object); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (!f.IsInitOnly && !f.IsNotSerialized && (f.IsPublic || f.IsDefined(typeof(SerializeField))) && Copy(f.GetValue(src), map, out object v))
+                    if (!f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute)) && (f.IsPublic || f.IsDefined(typeof(SerializeField))) && Copy(f.GetValue(src), map, out object v))
                         f.SetValue(dst, v);
         }
 
@@ -174,7 +174,7 @@ namespace UnityEngine
             }
             else if (value != null && !(value is string) && !value.GetType().IsValueType)
             {
-                if (!value.GetType().IsSerializable) return false;
+                if (!value.GetType().IsDefined(typeof(SerializableAttribute), false)) return false;
                 copy = RuntimeHelpers.GetUninitializedObject(value.GetType());
                 CopyFields(value, copy, map);
             }
