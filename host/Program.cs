@@ -18,7 +18,10 @@ public static class Program
         Start(prefs >= 0 ? args[prefs + 1] : "playerprefs.txt");
         string line;
         while (!Engine.quit && (line = Console.ReadLine()) != null)
-            Console.Write(Command(line));
+        {
+            try { Console.Write(Command(line)); }
+            catch (FormatException e) { Console.WriteLine(e.Message); }
+        }
         if (!Engine.quit) Application.Quit();
     }
 

@@ -40,7 +40,7 @@ namespace UnityEngine
             return go;
         }
 
-        /// <summary>A left click at a screen point, seen by Input for the next frame.</summary>
+        /// <summary>A left click at a screen point: one frame with the button down.</summary>
         public static void Click(float x, float y)
         {
             Input.mousePosition = new Vector3(x, y, 0);
