@@ -78,7 +78,7 @@ public static class Program
             object[] args = count == 0 ? new object[0] : new[] {
                 Convert.ChangeType(argument, info.GetParameters()[0].ParameterType, CultureInfo.InvariantCulture) };
             try { info.Invoke(m, args); }
-            catch (TargetInvocationException e) { Console.Error.WriteLine(e.InnerException); }
+            catch (TargetInvocationException e) { Engine.Log(e.InnerException); }
             Engine.Frame();
             return "";
         }

@@ -104,11 +104,14 @@ namespace UnityEngine
             MethodInfo method = Method(m.GetType(), name);
             if (method == null || method.GetParameters().Length != args.Length) return;
             try { method.Invoke(m, args); }
-            catch (TargetInvocationException e)
-            {
-                errors.Add(e.InnerException);
-                Console.Error.WriteLine(e.InnerException);
-            }
+            catch (TargetInvocationException e) { Log(e.InnerException); }
+        }
+
+        /// <summary>An exception of the game's code: printed and kept, and the frame goes on.</summary>
+        public static void Log(Exception e)
+        {
+            errors.Add(e);
+            Console.Error.WriteLine(e);
         }
 
         internal static T Clone<T>(T original, Vector3? position, Quaternion? rotation) where T : Object
@@ -217,8 +220,7 @@ namespace UnityEngine
             catch (Exception e)
             {
                 c.done = true;
-                errors.Add(e);
-                Console.Error.WriteLine(e);
+                Log(e);
                 return;
             }
             c.wakeFrame = Time.frameCount + 1;
