@@ -309,6 +309,7 @@ namespace UnityEngine
         {
             foreach (MonoBehaviour m in objects.Where(o => !o.destroyed).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList())
                 Send(m, "OnApplicationQuit");
+            PlayerPrefs.Save();
             quit = true;
         }
     }

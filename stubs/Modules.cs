@@ -101,7 +101,8 @@ namespace UnityEngine
             ((Vector2)transform.position - (Vector3)(Vector2)c.transform.position).magnitude <= WorldRadius + c.WorldRadius;
     }
 
-    /// <summary>Saved in a text file (one key a line) so that the values survive a restart.</summary>
+    /// <summary>Kept in memory; written to a text file (one key a line) by Save and on quit, after every
+    /// OnApplicationQuit, so that the values survive a restart and an ended run loses only its own changes.</summary>
     public static class PlayerPrefs
     {
         static string path = "playerprefs.txt";
@@ -123,11 +124,7 @@ namespace UnityEngine
             }
         }
 
-        static void Set(string key, object value)
-        {
-            Values[key] = value;
-            Save();
-        }
+        static void Set(string key, object value) => Values[key] = value;
 
         public static void Save() => File.WriteAllLines(path, Values.Select(p =>
             $"{p.Key}\t{(p.Value is int ? "i" : p.Value is float ? "f" : "s")}\t{Convert.ToString(p.Value, CultureInfo.InvariantCulture)}"));
@@ -139,11 +136,7 @@ namespace UnityEngine
         public static float GetFloat(string key, float defaultValue = 0) => Values.TryGetValue(key, out object v) && v is float f ? f : defaultValue;
         public static string GetString(string key, string defaultValue = "") => Values.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
         public static bool HasKey(string key) => Values.ContainsKey(key);
-        public static void DeleteKey(string key)
-        {
-            Values.Remove(key);
-            Save();
-        }
+        public static void DeleteKey(string key) => Values.Remove(key);
     }
 
     public class Sprite : Object

@@ -44,6 +44,7 @@ public abstract class Play : IDisposable
         Run("quit");
         if (value is int i) PlayerPrefs.SetInt(key, i);
         else PlayerPrefs.SetString(key, (string)value);
+        PlayerPrefs.Save();
         Program.Start(prefs);
     }
 
