@@ -10,7 +10,8 @@ public class DetecterManager : MonoBehaviour
     RaycastHit hit;
 
     /// <summary>
-    /// This survives scene loads, but mainCamera is cached only once here.
+    /// This survives scene loads; mainCamera is cached here and fetched again once its scene is
+    /// gone.
     /// </summary>
     void Awake()
     {
@@ -27,6 +28,7 @@ public class DetecterManager : MonoBehaviour
     {
         if(Input.GetMouseButtonDown(0))
         {
+            if (mainCamera == null) mainCamera = Camera.main;
             ray = mainCamera.ScreenPointToRay(Input.mousePosition);
             if(Physics.Raycast(ray, out hit, Mathf.Infinity))
             {

@@ -67,17 +67,17 @@ public class RandomTowerSpawner : MonoBehaviour
         {
             int sumValue = 0;
             int randomValue = 0;
-            // randomValue falls in 0 to total. With weights 5, 3 and 2 (total 10), a roll of 0.62
-            // gives 6, which the second entry wins because the running sums are 5, then 8.
-            randomValue = Mathf.RoundToInt(total * UnityEngine.Random.Range(0f, 1f));
+            // randomValue is one of 0 to total - 1, each equally likely. With weights 5, 3 and 2
+            // (total 10), a roll of 6 goes to the second entry because the running sums are 5, then 8.
+            randomValue = UnityEngine.Random.Range(0, total);
 
             for(int i = 0; i < towerButton.Count; i++)
             {
                 sumValue = sumValue + towerButton[i].weight;
 
-                // The first entry whose running sum reaches randomValue is chosen, so the list
+                // The first entry whose running sum passes randomValue is chosen, so the list
                 // order matters.
-                if (randomValue <= sumValue)
+                if (randomValue < sumValue)
                 {
                     //해당 프리팹을 생성
                     GameObject gameObject = Instantiate<GameObject>(towerButton[i].randomTowerPrefab, spawnPoint.position, this.transform.rotation);

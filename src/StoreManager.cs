@@ -189,19 +189,20 @@ public class StoreManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Weighted pick. random is in 0..total and is rounded, so 0 picks deck[0]. The method returns
-    /// null only if total exceeds the running weight sum, for example with an empty deck.
+    /// Weighted pick. random is one of 0..total-1, each equally likely, so each tower wins
+    /// weight/total of the draws. The method returns null only if total exceeds the running weight
+    /// sum, for example with an empty deck.
     /// </summary>
     public Tower RandomTower()
     {
         int towerInt = 0;
         int random = 0;
 
-        random = Mathf.RoundToInt(total * UnityEngine.Random.Range(0f, 1f));
+        random = UnityEngine.Random.Range(0, (int)total);
         for (int i = 0; i < deck.Count; i++)
         {
             towerInt += deck[i].weight;
-            if (random <= towerInt)
+            if (random < towerInt)
             {
                 return new Tower(deck[i]);
             }

@@ -61,14 +61,14 @@ public class TowerDeck : MonoBehaviour
         int n = 0;
         int draw = 0;
 
-        // Picks a point in 0 to total; the first tower whose running weight sum reaches it wins.
-        // With weights 3 and 7, draws 0 to 3 give the first.
-        draw = Mathf.RoundToInt(total * Random.Range(0f, 1f));
+        // Picks a point in 0 to total - 1; the first tower whose running weight sum passes it wins.
+        // With weights 3 and 7, draws 0 to 2 give the first.
+        draw = Random.Range(0, (int)total);
 
         for (int i = 0; i < deck.Count; i++)
         {
             n += deck[i].weight;
-            if (draw <= n)
+            if (draw < n)
             {
                 return new Tower(deck[i]);
             }

@@ -23,8 +23,8 @@ public class VolumManager : MonoBehaviour
     public Toggle sfxToggle;
 
     /// <summary>
-    /// These default to 0. If a toggle is never clicked during the session, quitting saves it as
-    /// unmuted even when it was loaded as muted.
+    /// These default to 0. LoadManager switches on a toggle saved as muted, and its handler sets the
+    /// check to 1, so quitting keeps the muted state.
     /// </summary>
     private int mainToggleCheck;
     private int bgmToggleCheck;
@@ -79,7 +79,7 @@ public class VolumManager : MonoBehaviour
         }
         if (bgmToggle.isOn == false)
         {
-            audioMixer.SetFloat("BGM", bgmSlider.value);
+            bgmControl();
             bgmToggleCheck = 0;
         }
     }
@@ -92,7 +92,7 @@ public class VolumManager : MonoBehaviour
         }
         else
         {
-            audioMixer.SetFloat("SFX", sfxSlider.value);
+            sfxControl();
             sfxToggleCheck = 0;
         }
     }

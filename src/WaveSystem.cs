@@ -33,8 +33,8 @@ public class WaveSystem : MonoBehaviour
 
     public void StartWave()
     {
-        // 현재 맵에 적이 없고 다음 웨이브가 존재하면
-        if (enemySpawner.EnemyList.Count == 0 && currentWaveIndex < waves.Length - 1)
+        // 현재 맵에 적이 없고 시작 대기 중인 웨이브가 없으며 다음 웨이브가 존재하면
+        if (enemySpawner.EnemyList.Count == 0 && currentWaveIndex < waves.Length - 1 && !IsInvoking("UpStartWave"))
         {
             // 판넬 출력
             GameObject clone = Instantiate(this.WavePanel);

@@ -228,6 +228,7 @@ namespace UnityEngine
         }
 
         internal static void Invoke(MonoBehaviour owner, string method, float time) => invokes.Add((owner, method, Time.time + time));
+        internal static bool IsInvoking(MonoBehaviour owner, string method) => invokes.Any(i => i.owner == owner && i.method == method);
 
         /// <summary>One frame: triggers, Start, Update, Invoke, coroutines, LateUpdate, then destroys and scene loads.</summary>
         public static void Frame()

@@ -113,6 +113,7 @@ namespace UnityEngine
             Engine.StartCoroutine(this, (IEnumerator)Engine.Method(GetType(), methodName).Invoke(this, null), methodName);
         public void StopCoroutine(string methodName) => Engine.StopCoroutine(this, methodName);
         public void Invoke(string methodName, float time) => Engine.Invoke(this, methodName, time);
+        public bool IsInvoking(string methodName) => Engine.IsInvoking(this, methodName);
     }
 
     public class Coroutine

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -43,5 +45,44 @@ public class SlipTests : Play
             Run("wait 0.02");
             Assert.Equal(percentage * 10, drops);
         }
+    }
+
+    // Weights 0, 1 and 1: the first is never drawn, the other two half the time each.
+    static void AssertWeighted(int[] drawn)
+    {
+        Assert.Equal(0, drawn[0]);
+        Assert.InRange(drawn[1], 450, 550);
+    }
+
+    [Fact]
+    public void StoreDrawsAndBeltRollsFollowTheWeights()
+    {
+        Run("click GameManager LoadRealStoreScene", "wait 1");
+        StoreManager store = Get<StoreManager>("StoreManager");
+        store.deck = store.deck.Take(3).ToList();
+        for (int i = 0; i < 3; i++) store.deck[i].weight = i == 0 ? 0 : 1;
+        store.total = 2;
+        int[] drawn = new int[3];
+        for (int i = 0; i < 1000; i++) drawn[(int)store.RandomTower().towerGrade]++;
+        AssertWeighted(drawn);
+
+        Run("click GameManager HomeButton_Use", "wait 1");
+        StartStage();
+        RandomTowerSpawner belt = Get<RandomTowerSpawner>("RandomButtonSpawner");
+        List<RandomTower> entries = Field<List<RandomTower>>(belt, "towerButton");
+        entries.RemoveRange(3, 7);
+        for (int i = 0; i < 3; i++) entries[i].weight = i == 0 ? 0 : 1;
+        SetField(belt, "total", 2);
+        Get<PlayerGold>("Player").CurrentGold = 100000;
+        int[] bought = new int[3];
+        for (int i = 0; i < 1000; i++)
+        {
+            belt.TowerGat();
+            GameObject button = Field<List<GameObject>>(belt, "selectTowerButton").Last();
+            bought[button.GetComponent<ButtonRandom>().towerType]++;
+            belt.DestroyButton(button);
+        }
+        Run("wait 0.02");
+        AssertWeighted(bought);
     }
 }

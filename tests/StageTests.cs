@@ -13,7 +13,8 @@ public class StageTests : Play
     public void ArrivalsCostHPAndTheLastWaveOpensTheResultFromTheHPLeft()
     {
         StartStage();
-        Run("click EnemySpawner StartWave", "wait 1");
+        Run("click EnemySpawner StartWave", "click EnemySpawner StartWave", "wait 1");   // a double press starts one wave
+        Assert.Single(All<WavePanel>());
         Assert.Equal("1 웨이브", Get<Text>("WaveText").text);
         Run("wait 5.5");
         Assert.Empty(All<WavePanel>());
