@@ -21,7 +21,6 @@ public class DragAndDrop : MonoBehaviour, IDragHandler, IBeginDragHandler, IEndD
 
     void IEndDragHandler.OnEndDrag(PointerEventData eventData)
     {
-        Vector2 touchpos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
         // The drop always snaps the object back to where the drag began.
         transform.position = defaultposition;
     }

@@ -37,7 +37,6 @@ public class Enemy : MonoBehaviour
         this.enemySpawner = enemySpawner;
 
         wayPointCount = wayPoints.Length;
-        this.wayPoints = new Transform[wayPointCount];
         this.wayPoints = wayPoints;
         // currentIndex is still 0 here, so the enemy starts on the first waypoint.
         transform.position = wayPoints[currentIndex].position;

@@ -119,7 +119,7 @@ public class RandomTowerSpawner : MonoBehaviour
     void Update()
     {
         //cost 표시
-        randomCostText.text = string.Concat(cost);
+        randomCostText.text = cost.ToString();
 
         //이동
         for (int loop = 0; loop < selectTowerButton.Count; loop++)
