@@ -315,7 +315,7 @@ public class EnemyHP : MonoBehaviour
     }
     void SpawnEnemyDamageViewer(float combineDamage, int DamageType)
     {
-        GameObject clone = Instantiate(floatingTextPrefab, transform.position, Quaternion.Euler(Vector3.zero));
+        GameObject clone = Instantiate(floatingTextPrefab, transform.position, Quaternion.identity);
         clone.GetComponent<FloatingText1>().Setup(combineDamage, DamageType);
 
         // A Canvas object is looked up by name on every hit. The text is placed in screen space,

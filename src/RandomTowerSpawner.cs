@@ -86,7 +86,7 @@ public class RandomTowerSpawner : MonoBehaviour
                     gameObject.transform.SetParent(spawn);
                     // SetParent keeps the world scale, so the local scale is reset to 1 under the
                     // parent.
-                    gameObject.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
+                    gameObject.transform.localScale = Vector3.one;
                     selectTowerButton.Add(gameObject);
                     
                     // Gold is taken only when a button is actually created.

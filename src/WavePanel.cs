@@ -31,7 +31,7 @@ public class WavePanel : MonoBehaviour
 
         // 정해진 캔버스 위로 배치
         transform.SetParent(GameObject.Find("Canvas").transform);
-        transform.localScale = new Vector3(1f, 1f, 1f);
+        transform.localScale = Vector3.one;
         // Screen.width / 2 is integer division, so odd widths round down by half a pixel.
         transform.position = new Vector3(Screen.width / 2, Screen.height / 2, 0);
 
