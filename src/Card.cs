@@ -11,7 +11,7 @@ public class Card : MonoBehaviour
 
     public float rotate;
     public float rotateSpeed;
-    private float rotateSpeed2;
+    private float slowRotateSpeed;
 
     public Sprite cardObverse; //表
     public Sprite cardBack; //裏
@@ -52,7 +52,7 @@ public class Card : MonoBehaviour
     {
         // Slow-down speed is a third of the inspector speed, read once before it is overwritten;
         // for example, 300 degrees per second becomes 100 once rotate reaches 800.
-        rotateSpeed2 = rotateSpeed / 3;
+        slowRotateSpeed = rotateSpeed / 3;
         spriteRenderer = GetComponent<SpriteRenderer>();
 
         cardXPos = transform.position.x;
@@ -112,7 +112,7 @@ public class Card : MonoBehaviour
             //回転速度
             if (rotate >= 800)
             {
-                rotateSpeed = rotateSpeed2;
+                rotateSpeed = slowRotateSpeed;
             }
 
             //終了位置

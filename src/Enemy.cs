@@ -65,9 +65,9 @@ public class Enemy : MonoBehaviour
                 var angle = Mathf.Atan2(vec.y, vec.x) * Mathf.Rad2Deg;
                 // The 90 is subtracted so that a sprite drawn facing up points along the direction
                 // of travel.
-                float angle2 = angle - 90;
-                magicEffect.transform.rotation = Quaternion.AngleAxis(angle2, Vector3.forward);
-                rushEffect.transform.rotation = Quaternion.AngleAxis(angle2, Vector3.forward);
+                float effectAngle = angle - 90;
+                magicEffect.transform.rotation = Quaternion.AngleAxis(effectAngle, Vector3.forward);
+                rushEffect.transform.rotation = Quaternion.AngleAxis(effectAngle, Vector3.forward);
             }
 
             // The arrival radius grows with speed, so fast enemies do not skip past a waypoint
